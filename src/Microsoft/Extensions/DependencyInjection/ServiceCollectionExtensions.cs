@@ -2,6 +2,10 @@ using VelraTro.Security.Upstream.JXGZRJ;
 using Microsoft.Extensions.DependencyInjection;
 using System.Net.Http;
 using Polly;
+using System;
+using System.Linq;
+using System.Reflection;
+using VelraTro.Security.Upstream;
 
 namespace Microsoft.Extensions.DependencyInjection
 {
@@ -20,5 +24,15 @@ namespace Microsoft.Extensions.DependencyInjection
             System.Net.HttpStatusCode.ServiceUnavailable, // 503
             System.Net.HttpStatusCode.GatewayTimeout // 504
         };
+
+        public static IServiceCollection AddRealNameService(this IServiceCollection services)
+        {
+            string name = typeof(RealNameService).GetCustomAttribute<ProviderAttribute>().Name;
+            services.AddHttpClient(name)
+                .AddPolicyHandler(Policy.HandleResult<HttpResponseMessage>(response => httpStatusCodesWorthRetrying.Contains(response.StatusCode))
+                    .WaitAndRetryAsync(3, retryAttempt => TimeSpan.FromSeconds(retryAttempt)));
+            services.AddKeyedTransient<BaseRealNameService, RealNameService>(name);
+            return services;
+        }
     }
 }

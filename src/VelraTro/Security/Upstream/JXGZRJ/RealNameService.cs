@@ -64,7 +64,7 @@ namespace VelraTro.Security.Upstream.JXGZRJ
                 // the key and secret that the token header is built from.
                 this.SetRequestAuth(request, auth);
 
-                var response = await request.ResultAsync<DefaultResponse, RuntimeException>();
+                var response = await request.ResultAsync<DefaultResponse, RuntimeException>(this._clientFactory.CreateClient(ProviderName));
                 // Only a platform code of 200 produces a result, so refused pushes are logged at
                 // most and never published.
                 if (response.IsSuccessful)

@@ -1,0 +1,7 @@
+namespace VelraTro
+{
+    public static class Global
+    {
+        public const string DateTimeFormat = "yyyy-MM-dd HH:mm:ss";
+    }
+}

@@ -1,0 +1,7 @@
+namespace VelraTro
+{
+    public abstract class ResponseBase
+    {
+        public abstract bool IsSuccessful { get; }
+    }
+}

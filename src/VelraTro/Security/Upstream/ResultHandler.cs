@@ -1,0 +1,6 @@
+namespace VelraTro.Security.Upstream
+{
+    public class ResultHandler
+    {
+    }
+}
