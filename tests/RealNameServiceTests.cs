@@ -62,7 +62,7 @@ namespace BackEnd.Tests
         {
             this._platform.Replies.Enqueue((HttpStatusCode.OK, "{\"code\":500,\"message\":\"worker unknown\"}"));
 
-            Assert.True(await this.PushAsync(Item("W-7")));
+            Assert.False(await this.PushAsync(Item("W-7")));
 
             Assert.DoesNotContain("worker_id", Assert.Single(this._platform.Requests).Body);
             Assert.Empty(this._publisher.Published);
@@ -79,7 +79,7 @@ namespace BackEnd.Tests
 
             this._platform.Requests.Clear();
             this._platform.Replies.Enqueue((HttpStatusCode.BadRequest, "bad"));
-            await this.PushAsync(Item("42"));
+            Assert.False(await this.PushAsync(Item("42")));
             Assert.Single(this._platform.Requests);
             Assert.Empty(this._publisher.Published);
         }

@@ -35,8 +35,8 @@ namespace VelraTro.Security.Upstream.JXGZRJ
         }
 
         /// <summary>
-        /// Always returns true, whether the push succeeded, the platform refused it or an exception
-        /// was logged, so callers cannot use the result to decide on a retry.
+        /// Returns true only when the platform accepted the push; a refused push or a logged
+        /// exception returns false, so callers can decide on a retry.
         /// </summary>
         public override async Task<bool> PushAttendAsync(AttendanceItem item, AuthInfo auth)
         {
@@ -96,7 +96,7 @@ namespace VelraTro.Security.Upstream.JXGZRJ
                 }
             }
 
-            return true;
+            return null != result;
         }
 
         private void SetRequestAuth<TRequest>(TRequest request, AuthInfo auth) where TRequest : BaseRequest
