@@ -1,6 +1,7 @@
-using VelraTro.CAP;
+using DotNetCore.CAP;
 using VelraTro.Security.Model;
 using VelraTro.Security.Upstream;
+using Stubs;
 
 var builder = WebApplication.CreateBuilder(args);
 builder.Services.AddRealNameService();

@@ -7,9 +7,10 @@ using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
-using VelraTro.CAP;
+using DotNetCore.CAP;
 using VelraTro.Security.Model;
 using VelraTro.Security.Upstream;
+using Stubs;
 using Xunit;
 
 namespace BackEnd.Tests

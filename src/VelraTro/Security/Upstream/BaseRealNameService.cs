@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.Extensions.Logging;
-using VelraTro.CAP;
+using DotNetCore.CAP;
 using VelraTro.Security.Model;
 
 namespace VelraTro.Security.Upstream

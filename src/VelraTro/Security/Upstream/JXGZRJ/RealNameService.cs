@@ -1,4 +1,4 @@
-using VelraTro.CAP;
+using DotNetCore.CAP;
 using VelraTro.Security.Model;
 using VelraTro.Security.Upstream.JXGZRJ.Request;
 using VelraTro.Security.Upstream.JXGZRJ.Response;
