@@ -104,7 +104,7 @@ namespace VelraTro.Security.Upstream.JXGZRJ
             request.EndPointBaseUri = new Uri(auth.EndPoint);
 
             request.AppKey = auth.AppKey;
-            request.AppSceret = auth.AppSecret;
+            request.AppSecret = auth.AppSecret;
         }
     }
 }

@@ -13,10 +13,10 @@ namespace VelraTro.Security.Upstream.JXGZRJ.Request
         public string AppKey { get; set; }
 
         [NotParameterAttribute]
-        public string AppSceret { get; set; }
+        public string AppSecret { get; set; }
 
         /// <summary>
-        /// Header value is recomputed from AppKey and AppSceret on every read, so both must be set
+        /// Header value is recomputed from AppKey and AppSecret on every read, so both must be set
         /// before the request is sent.
         /// </summary>
         [HeadAttribute("token")]
@@ -33,7 +33,7 @@ namespace VelraTro.Security.Upstream.JXGZRJ.Request
         {
             // Key and secret are joined with an underscore and then Base64 encoded, e.g. key "k"
             // and secret "s" give "k_s", sent as "a19z".
-            string text = string.Format("{0}_{1}", this.AppKey, this.AppSceret);
+            string text = string.Format("{0}_{1}", this.AppKey, this.AppSecret);
             string result = Convert.ToBase64String(Encoding.UTF8.GetBytes(text));
             return result;
         }
