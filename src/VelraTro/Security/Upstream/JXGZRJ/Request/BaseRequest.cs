@@ -24,8 +24,7 @@ namespace VelraTro.Security.Upstream.JXGZRJ.Request
         {
             get
             {
-                string result = this.GetSignature();
-                return result;
+                return this.GetSignature();
             }
         }
 
@@ -34,8 +33,7 @@ namespace VelraTro.Security.Upstream.JXGZRJ.Request
             // Key and secret are joined with an underscore and then Base64 encoded, e.g. key "k"
             // and secret "s" give "k_s", sent as "a19z".
             string text = string.Format("{0}_{1}", this.AppKey, this.AppSecret);
-            string result = Convert.ToBase64String(Encoding.UTF8.GetBytes(text));
-            return result;
+            return Convert.ToBase64String(Encoding.UTF8.GetBytes(text));
         }
     }
 }
